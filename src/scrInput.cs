@@ -168,6 +168,8 @@ public class scrInput : MonoBehaviour {
 	};
 	
 	void Update() {
+		setKey();
+		setJoy();
 	}
 
 	//Checks for input of any joystick axes or buttons

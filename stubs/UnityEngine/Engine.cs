@@ -31,6 +31,7 @@ namespace UnityEngine
 			loadedLevel = pending;
 			pending = -1;
 			loadFrame = frame + 1;
+			GUI.items.Clear();
 			scenes[loadedLevel]();
 		}
 
