@@ -226,7 +226,7 @@ public class scrPlayer : MonoBehaviour
 			}
 		
 			mDirection.x=0;
-			mDirection.z=ctrlz*(moveSpeed*Time.deltaTime);
+			mDirection.z=ctrlz;
 			footPressure=Mathf.Abs(ctrlz);
 		}
 		else

@@ -66,7 +66,11 @@ public class JobTests
 	{
 		run("1 click:220,548", "30", "10 UpArrow");
 		scrPlayer p = find<scrPlayer>();
-		Assert.Equal(13.61f, p.transform.position.z, 2);
+		Assert.Equal(11.67f, p.transform.position.z, 2);
+		Time.deltaTime = 1 / 30f;
+		try { feed("5 UpArrow"); }
+		finally { Time.deltaTime = 1 / 60f; }
+		Assert.Equal(23.33f, p.transform.position.z, 2);
 		Assert.True(p.fx[0].gameObject.active && p.fx[1].gameObject.active);
 		Assert.Equal((scrPlayer.State.Walk, "brtRide", "sIdle"), (p.myState, p.animation.playing, p.servbotAnim.playing));
 		feed("6 LeftArrow");
@@ -118,12 +122,12 @@ public class JobTests
 		string log = run("1 click:220,548", "1");
 		Assert.Equal(new[] { scrServbot.Level.One }, Object.FindObjectsOfType<scrServbot>().Select(s => s.myLevel).Distinct());
 		Assert.Equal(10, Object.FindObjectsOfType<Transform>().Count(t => t.name == "Blob shadow" && t.parent != null && t.parent.GetComponent<scrServbot>()));
-		log = feed("100", "15 UpArrow");
+		log = feed("100", "18 UpArrow");
 		scrPlayer p = find<scrPlayer>();
 		Assert.Contains("sound servbot clip at (0.00, 0.00, 20.00)", log);
 		Assert.Equal((1, true, false, 9), (p.servbots, p.myServbots[0].active, p.myServbots[1].active, Object.FindObjectsOfType<scrServbot>().Length));
-		feed("150 UpArrow");
-		Assert.Equal((2, "00:02:600"), (Application.loadedLevel, SG.finalTime));
+		feed("155 UpArrow");
+		Assert.Equal((2, "00:03:016"), (Application.loadedLevel, SG.finalTime));
 	}
 
 	[Fact]
@@ -131,7 +135,7 @@ public class JobTests
 	{
 		run("1 click:580,548", "1");
 		Assert.Equal(40, Object.FindObjectsOfType<scrServbot>().Length);
-		feed("600 UpArrow");
+		feed("720 UpArrow");
 		Assert.Equal(2, Application.loadedLevel);
 	}
 
@@ -154,13 +158,13 @@ public class JobTests
 	{
 		run("1");
 		Application.LoadLevel(2);
-		feed("1", "30", "21 UpArrow");
+		feed("1", "30", "24 UpArrow");
 		Assert.Contains("button \"Return to Title\" (305, 528, 170, 40)", GUI.items);
 		feed("1 click:390,548");
 		Assert.Equal(0, Application.loadedLevel);
 		run("1");
 		Application.LoadLevel(2);
-		feed("1", "30", "31 UpArrow", "1 click:390,548");
+		feed("1", "30", "36 UpArrow", "1 click:390,548");
 		Assert.DoesNotContain(GUI.items, i => i.Contains("Return"));
 		Assert.Equal(2, Application.loadedLevel);
 	}
